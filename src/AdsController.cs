@@ -18,6 +18,7 @@ public class AdsController : MonoBehaviour {
 	void Start ()
 	{
 		_adsController = this;
+		ConsoliAds.onRewardedVideoAdCompletedEvent += () => videoResult = "Shown";
 	}
 
 	void Update ()
@@ -37,6 +38,7 @@ public class AdsController : MonoBehaviour {
 
 	public void ShowInterstitial()
 	{
+		MAIN_MENU();
 	}
 
 	public void SHOW_UNITY()
@@ -59,6 +61,7 @@ public class AdsController : MonoBehaviour {
 
 	void ShowRewardedAd()
 	{
+		REWARDED_VIDEO();
 	}
 
 	public void MAIN_MENU()

@@ -21,7 +21,7 @@ public class Burger_MeatPeice : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if(_manager._pattyType==Burger_PattyManager.PattyType.one)
+        if(_manager._pattyType==Burger_PattyManager.PattyType.Beef)
         {
             beef.SetActive(true);
             chicken.SetActive(false);

@@ -58,9 +58,8 @@ public class Burger_OvenDoor : MonoBehaviour {
         else if (canOperate && mouseDown && !dragUp)
         {
             currentPos = Input.mousePosition;
-            // This condition is true for any movement less than +15 px, including no movement or a
-            // downward one, so a plain hold also closes the door.
-            if (currentPos.y - previousPos.y < 15f && dragDown && !isAnimating)
+            // A rise of more than 15 pixels since the press counts as an upward swipe.
+            if (currentPos.y - previousPos.y > 15f && dragDown && !isAnimating)
             {
                 dragUp = true;
                 isAnimating = true;
