@@ -36,4 +36,14 @@ public class MainMenuScene
         adsGO.SetActive(true);
         root.SetActive(true);
     }
+
+    /// <summary>A fresh Mainmenu scene, its sound setting saved as given (null: never saved), one frame run.</summary>
+    public static MainMenuScene Started(bool? soundOn = null)
+    {
+        Engine.Reset("Mainmenu");
+        if (soundOn != null) MyUtils.SetBool(MyConstants.KEY_SOUND, soundOn.Value);
+        var scene = new MainMenuScene();
+        Engine.Frame();
+        return scene;
+    }
 }
