@@ -281,6 +281,7 @@ namespace UnityEngine
         /// <summary>Clears every object, scene, timer, input and saved value: a fresh engine.</summary>
         public static void Reset(string scene = "Main")
         {
+            foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); sceneQueue.Clear();
             sceneBuilders.Clear(); loadedScenes.Clear(); logs.Clear(); openedUrls.Clear(); contacts.Clear();
             keysPending.Clear(); keysDown.Clear();
