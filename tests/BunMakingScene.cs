@@ -40,7 +40,6 @@ public class BunMakingScene
 
     public BunMakingScene()
     {
-        SoundController._instance = null;
         sound = Kit.Sound();
         root = Kit.Root("BunMaking");
         m = Kit.Obj("BunMakingManager", root).AddComponent<BunMakingManager>();

@@ -42,7 +42,6 @@ public class BurgerMakingScene
         Engine.Reset("BurgerMaking");
         foreach (string key in savedKeys) MyUtils.SetBool(key, true);
         AdsController.videoResult = "";
-        SoundController._instance = null;
         foreach (string n in new[] { "BunMaking", "PattyOrSteakMaking" }) Engine.sceneBuilders[n] = () => new GameObject(n);
         sound = Kit.Sound();
         Kit.Obj("AdsController").AddComponent<AdsController>();
