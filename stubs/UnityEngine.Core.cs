@@ -53,7 +53,6 @@ namespace UnityEngine
         internal string scene;
         public Transform transform { get; private set; }
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -131,7 +130,6 @@ namespace UnityEngine
                 Engine.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => isEnabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -144,14 +142,11 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
         public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.root == routine) c.done = true; }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(string methodName) { foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.method == methodName) c.done = true; }
         public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true; }
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Pending(this, methodName, Time.time + time, Engine.frame));
-        public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentT;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -213,11 +208,9 @@ namespace UnityEngine
                 else if (was && !go.activeInHierarchy) Engine.Deactivated(go);
             }
         }
-        public void SetParent(Transform p) => parent = p;
         public Transform root => parentT is null ? this : parentT.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     public class YieldInstruction { }
@@ -230,7 +223,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
-        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal double resumeAt;
@@ -453,7 +445,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { owner = owner, root = routine, method = routine?.GetType().Name.Split('>')[0].TrimStart('<') };
+            var c = new Coroutine { owner = owner, root = routine };
             if (routine == null || !owner.go.activeInHierarchy) { c.done = true; return c; }
             c.stack.Push(routine);
             coroutines.Add(c);
@@ -546,7 +538,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name, src.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]) { tag = src.tag, layer = src.layer, active = false };
+            var go = new GameObject(src.name, src.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]) { tag = src.tag, active = false };
             if (src.transform is RectTransform srt) ((RectTransform)go.transform).sizeDelta = srt.sizeDelta;
             go.transform.localPosition = src.transform.localPosition;
             go.transform.localEulerAngles = src.transform.localEulerAngles;
@@ -597,7 +589,7 @@ namespace UnityEngine
         public static float time => (float)Engine.time;
     }
 
-    public enum KeyCode { None, Escape, A, Q, R, S, Space, Return }
+    public enum KeyCode { None, Escape, A, Q, R, S }
 
     public static class Input
     {
@@ -628,7 +620,6 @@ namespace UnityEngine
         public static int GetInt(string key) => values.TryGetValue(key, out object v) && v is int i ? i : 0;
         public static void SetString(string key, string value) => values[key] = value;
         public static string GetString(string key) => values.TryGetValue(key, out object v) && v is string s ? s : "";
-        public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteAll() => values.Clear();
     }
 

@@ -67,7 +67,6 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public abstract Bounds bounds { get; }
         internal abstract bool Raycast(Ray ray, out RaycastHit hit);
 
@@ -174,12 +173,7 @@ namespace UnityEngine
     }
 
     public class Texture : Object { }
-    public class Texture2D : Texture
-    {
-        public int width, height;
-        public Texture2D() : this(1, 1) { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Texture { }
 
     public class Material : Object
     {
@@ -189,7 +183,6 @@ namespace UnityEngine
         public Material(string name) { this.name = name; }
         public void SetColor(string propertyName, Color value) => colors[propertyName] = value;
         public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out Color c) ? c : Color.white;
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public void SetTexture(string propertyName, Texture value) => textures[propertyName] = value;
         public Texture GetTexture(string propertyName) => textures.TryGetValue(propertyName, out Texture t) ? t : null;
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
@@ -211,7 +204,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 
     public class Light : Behaviour
@@ -224,7 +216,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
@@ -254,15 +245,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
 
-    public struct Scene
-    {
-        public string name;
-    }
-
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => true;
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     /// <summary>Loads and unloads take effect at frame end; Engine.sceneBuilders fill a scene by name.</summary>
     public static class SceneManager
@@ -279,6 +262,5 @@ namespace UnityEngine.SceneManagement
             Engine.sceneQueue.Add((sceneName, false, true));
             return true;
         }
-        public static Scene GetActiveScene() => new Scene { name = Engine.activeScene };
     }
 }

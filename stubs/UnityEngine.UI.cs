@@ -29,7 +29,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (UnityAction c in calls.ToList()) c(); }
     }
 
@@ -37,7 +36,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in calls.ToList()) c(arg0); }
     }
 }
@@ -49,7 +47,6 @@ namespace UnityEngine.UI
         internal sealed class AlphaFade { public Graphic graphic; public float from, to, duration; public double start; }
         internal static readonly List<AlphaFade> fades = new List<AlphaFade>();
 
-        public Color color = Color.white;
         public CanvasRenderer canvasRenderer => gameObject.GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
 
         /// <summary>Tweens canvasRenderer's alpha from where it stands to alpha over duration seconds.</summary>
@@ -98,7 +95,6 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : Events.UnityEvent<float> { }
         public float minValue = 0f, maxValue = 1f;
-        public bool wholeNumbers;
         public SliderEvent onValueChanged = new SliderEvent();
         float current;
 
@@ -107,7 +103,7 @@ namespace UnityEngine.UI
             get => current;
             set
             {
-                float v = Mathf.Clamp(wholeNumbers ? (float)Math.Round(value) : value, minValue, maxValue);
+                float v = Mathf.Clamp(value, minValue, maxValue);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke(v);

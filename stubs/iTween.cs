@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, spring, punch }
+    public enum EaseType { linear }
 
     string kind;
     Vector3 from, target;
