@@ -12,7 +12,7 @@ public class Burger_MincerButton : MonoBehaviour
 	public Texture2D texButtonOff;
 	public Texture2D texButtonOn;
 	public Material mat;
-	public bool canIgniteOn = true;
+	public bool canIgniteOn;
 	public bool canIgniteOff = false;
 	public GameObject hintGO;
 	public Burger_MincerTop _mincerTop;

@@ -8,14 +8,12 @@ using System.Collections;
 public class Burger_OvenButton : MonoBehaviour {
     public Texture2D texButtonOff, texButtonOn;
     public Material mat;
-    public bool canIgniteOn = true, canIgniteOff;
+    public bool canIgniteOn, canIgniteOff;
     public Burger_OvenDoor _OvenDoor;
     public GameObject hintGO;
 
     void OnMouseDown()
     {
-        // canIgniteOn starts true, so a press before the door sequence has enabled it would
-        // already start baking.
         if (canIgniteOn)
         {
             canIgniteOn = false;

@@ -186,6 +186,7 @@ public class Burger_OvenDoor : MonoBehaviour {
     IEnumerator NowDoorCloseE()
     {
         yield return new WaitForSeconds(1f);
+        dragUp = false;
         canOperate = true;
         hintUp.SetActive(true);
     }

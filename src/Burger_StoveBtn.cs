@@ -10,7 +10,7 @@ public class Burger_StoveBtn : MonoBehaviour
 	public bool canIgniteOff;
 	public Texture2D texButtonOff;
 	public Texture2D texButtonOn;
-	bool canIgniteOn = true;
+	bool canIgniteOn;
 	public Material mat;
 	public GameObject hintGO;
 	public GameObject hintGO2;
@@ -32,7 +32,6 @@ public class Burger_StoveBtn : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		hintGO.SetActive(true);
-		// canIgniteOn starts true, so the stove can be lit even before CanIntract is called.
 		canIgniteOn = true;
 	}
 

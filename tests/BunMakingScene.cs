@@ -99,7 +99,7 @@ public class BunMakingScene
         oven = Box("OvenButton", V(-1.5f, 1), 0.3f).AddComponent<Burger_OvenButton>();
         pan._ovenDoor = oven._OvenDoor = door;
         pan.trayInfrontOfOven = At(-3, -0.5f, 1); pan.trayInsideOven = At(-3, -0.5f, 3); pan.trayAfterBaked = At(-1, -0.5f, 1);
-        door.dragUp = false; door.cameraGO = m.cameraGO; door._BakingPan = pan; door._OvenButton = oven;
+        door.cameraGO = m.cameraGO; door._BakingPan = pan; door._OvenButton = oven;
         door.camForBaking = At(-3, 0, -4.5f); door.camAfterBaking = m.camOvenBake;
         Fill(pan); Fill(oven); Fill(door).ovenLight.intensity = 2;
         tray.SetActive(false);

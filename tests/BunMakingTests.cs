@@ -154,8 +154,10 @@ public class BunMakingTests
         s.tray.SetActive(true);
         s.m.NowBakeInOven();
         Vector3 d = s.door.transform.position, up = d + V(0, 0.5f, 0), down = d - V(0, 0.5f, 0);
+        Kit.Tap(s.oven.transform.position);
         Kit.Drag(d, down);
         Engine.Run(2.1f);
+        Assert.False(s.door.ovenLight.enabled || s.oven.mat.mainTexture != null);
         Assert.Equal(85, s.door.transform.localEulerAngles.x, 1);
         Assert.Equal(V(-3, -0.5f), s.tray.transform.position);
         Kit.Tap(s.tray.transform.position);

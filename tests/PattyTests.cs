@@ -50,6 +50,9 @@ public class PattyTests
     {
         var s = Start(0);
         var blade = s.button._tweenRotation;
+        Tap(s.button);
+        Engine.Run(.6f);
+        Assert.False(blade.enabled || s.button.mat.mainTexture != null);
         Tap(s.cap);
         Engine.Run(1.1f);
         Kit.Drag(s.meat.transform.position, s.hopper.transform.position);
@@ -108,7 +111,10 @@ public class PattyTests
         var s = Start();
         var m = s.m;
         var st = m._stoveBtn;
-        m.stoveFryingPan.SetActive(true);
+        Tap(st);
+        Assert.False(s.sound.stoveOn.isPlaying || st.mat.mainTexture != null);
+        m.SendMessage("SmallPattyTransferedE");
+        Engine.Run(3.9f);
         Tap(st);
         Engine.Run(1f);
         Assert.Equal(m.zoomFryingCamPos.position, m.cameraGO.transform.position);
