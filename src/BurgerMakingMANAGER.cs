@@ -528,6 +528,7 @@ public class BurgerMakingMANAGER : MonoBehaviour
         // Both must be reset together, or the next attempt starts high or ends early.
         yIncreaseCount = 0;
         yPosTopping = backupYposTopping;
+        lastObjectType = 0;
 
         toppingCollider.SetActive(false);
 

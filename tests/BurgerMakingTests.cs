@@ -187,7 +187,7 @@ public class BurgerMakingTests
     [Fact]
     public void BackButtonClearsToppingsAndReturnsToSauce()
     {
-        var s = new BurgerMakingScene("Tomato");
+        var s = new BurgerMakingScene("Tomato", "Cheese");
         s.Toppings();
         s.Hold(s.veg, s.topCol.transform.position);
         s.Release(s.veg);
@@ -208,6 +208,8 @@ public class BurgerMakingTests
         Assert.Equal(S.Topping, s.m._gameState);
         On(s.m.pattyFinal, s.topCol, s.m.toppingBar, s.m.backBtnGO);
         Off(s.m.pattyMade, s.mesh);
+        s.Hold(s.cheese, s.topCol.transform.position);
+        Assert.Equal(-.287f, s.toppings.transform.GetChild(0).position.y, 4);
     }
 
     [Fact]
