@@ -47,11 +47,11 @@ public class BurgerMakingScene
         Kit.Obj("AdsController").AddComponent<AdsController>();
         GameObject root = Kit.Root("BurgerMaking"), prefabs = At("Prefabs", root, on: false);
         m = Kit.Obj("BurgerMakingMANAGER", root).AddComponent<BurgerMakingMANAGER>();
-        Kit.Obj("Exit", root).AddComponent<Exit>();
         cam = m.cameraGO = Kit.MainCamera(new Vector3(1, -.3f, -1), root).gameObject;
         m.camPosInitital = At("CamInitial", root, 1, -.3f, -1).transform;
         m.camPosMasking = At("CamMasking", root, 1.08f, -.3f, -.5f).transform;
         level = m.thisLevelParent = At("Level", root);
+        Kit.Obj("Exit", level).AddComponent<Exit>();
         At("Table", level, 1, 0, 4, box: 4);
         bunMaker = m.bunMakerItems = At("BunMaker", level, 1, -.3f, .976f, box: .3f);
         bunMaker.GetComponent<BoxCollider>().enabled = false;

@@ -48,6 +48,11 @@ public class BurgerMakingTests
         Off(s.level);
         Assert.Equal(1, s.fade.GetComponent<Image>().canvasRenderer.GetAlpha());
         Assert.NotNull(GameObject.Find("BunMaking"));
+        s.Send("BunMade");
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.Equal(new[] { Placement.GAME_SCREEN_EXIT }, ConsoliAds.Instance.interstitialsShown);
+        Assert.True(Engine.quitCalled);
     }
 
     [Fact]
