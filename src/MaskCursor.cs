@@ -44,11 +44,11 @@ public class MaskCursor : MonoBehaviour
     {
         if (_manager._gameState == BurgerMakingMANAGER.GameState.KetchupMasking && canMask)
         {
-            // The quad just spawned by this cursor also enters the trigger; the name check keeps
+            // The quad just spawned by this cursor also enters the trigger; comparing with it keeps
             // it from erasing itself.
             if (other.gameObject.tag == "MaskQuadBurger")
             {
-                if (other.gameObject.name != go.gameObject.name)
+                if (other.gameObject != go)
                 {
                     if (_rayCastToObject.canDraw == false)
                     {

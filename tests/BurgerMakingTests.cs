@@ -131,6 +131,11 @@ public class BurgerMakingTests
         Engine.Frame();
         Assert.Equal(n += 5, masks.childCount);
         Assert.Equal("Mask2(Clone)", masks.GetChild(0).name);
+        GameObject first = masks.GetChild(n - 5).gameObject;
+        Kit.PointAt(mesh.TransformPoint(new Vector3(.04f, -.02f, 0)));
+        Engine.Run(.1f);
+        Assert.True(first == null);
+        Assert.Equal(n, masks.childCount);
         Engine.Run(.2f);
         Kit.PointAt(off);
         Engine.Run(.2f);
