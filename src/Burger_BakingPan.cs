@@ -36,14 +36,13 @@ public class Burger_BakingPan : MonoBehaviour
     IEnumerator EnterBakingPanE() {
         yield return new WaitForSeconds(1);
         canInteract = true;
-        // Push-in becomes possible before the slide into position finishes; the hint appears only
-        // once the one-second move is done.
-        canPushInTray = true;
         iTween.MoveTo(gameObject, iTween.Hash(
          "position", trayInfrontOfOven.localPosition, "time", 1f,
          "islocal", true,
          "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(1);
+        // Push-in becomes possible with the hint, once the one-second slide into position is done.
+        canPushInTray = true;
         hintUp.SetActive(true);
 
     }

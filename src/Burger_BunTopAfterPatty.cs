@@ -24,8 +24,11 @@ public class Burger_BunTopAfterPatty : MonoBehaviour
     void OnMouseDown()
     {
         // Reparenting on press takes the bun top out of its rest parent while dragged; OnMouseUp
-        // returns it unless it has landed.
-        transform.parent = tempParent.transform;
+        // returns it unless it has landed, and once landed it stays on the stack.
+        if (canMove == true)
+        {
+            transform.parent = tempParent.transform;
+        }
         SoundController._instance.PlayButtonTapSound();
     }
 

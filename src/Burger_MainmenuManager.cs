@@ -28,7 +28,7 @@ public class Burger_MainmenuManager : MonoBehaviour
         hasAd = false;
         _soundController = FindObjectOfType<SoundController>();
         _adsController = FindObjectOfType<AdsController>();
-        StartCoroutine(PopAnimE());
+        StartCoroutine(popAnim = PopAnimE());
         _fade = FindObjectOfType<Fade>();
 
         AdsController._adsController.MAIN_MENU();
@@ -47,6 +47,7 @@ public class Burger_MainmenuManager : MonoBehaviour
         }
     }
     bool isAnim = true;
+    IEnumerator popAnim;
     // Update is called once per frame
     void Update()
     {
@@ -56,10 +57,15 @@ public class Burger_MainmenuManager : MonoBehaviour
     }
     public void PlayButtonMethod()
     {
+        // isAnim goes false at the first press, so a second press does not load twice.
+        if (!isAnim)
+        {
+            return;
+        }
         exit.StopIEnum();
         btnGO = playBtnGO;
         isAnim = false;
-        StopCoroutine(PopAnimE());
+        StopCoroutine(popAnim);
         playBtnGO.transform.localScale = Vector3.one;
         StartCoroutine(ButtonClickAnimE());
         StartCoroutine(PlayE());

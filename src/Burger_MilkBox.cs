@@ -43,11 +43,11 @@ public class Burger_MilkBox : MonoBehaviour {
             screenSpace = Camera.main.WorldToScreenPoint(transform.position);
             offset = transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z));
 
-            // The cap is reparented to moveableParent and tweened in world space (islocal false)
-            // to capMoveT, so it travels with the box.
+            // The cap is reparented to moveableParent and tweened in its local space to capMoveT,
+            // so it travels with the box.
             boxCap.transform.parent = moveableParent.transform;
-            iTween.MoveTo(boxCap.gameObject, iTween.Hash("position", capMoveT.position, "time", 0.5f, "islocal", false, "easetype", iTween.EaseType.linear));
-            iTween.RotateTo(boxCap.gameObject, iTween.Hash("rotation", capMoveT.eulerAngles, "time", 0.5f, "islocal", false, "easetype", iTween.EaseType.linear));
+            iTween.MoveTo(boxCap.gameObject, iTween.Hash("position", capMoveT.localPosition, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
+            iTween.RotateTo(boxCap.gameObject, iTween.Hash("rotation", capMoveT.localEulerAngles, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
         }
     }
 

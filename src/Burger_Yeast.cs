@@ -50,18 +50,18 @@ public class Burger_Yeast : MonoBehaviour
 			new Vector3 (Input.mousePosition.x, Input.mousePosition.y, screenSpace.z)
 			);
 			// Reparenting before the tween makes the cap follow the box while dragged; the tween
-			// uses world space since capMoveT is read in world coordinates.
+			// uses the local space of moveableParent, where capMoveT's local values belong.
 			boxCap.transform.parent = moveableParent.transform;
 			iTween.MoveTo(boxCap.gameObject, iTween.Hash(
-				"position",new Vector3(capMoveT.position.x,capMoveT.position.y,capMoveT.position.z),
+				"position",new Vector3(capMoveT.localPosition.x,capMoveT.localPosition.y,capMoveT.localPosition.z),
 				"time", 0.5f,
-				"islocal", false,
+				"islocal", true,
 				"easetype", iTween.EaseType.linear));
 
 			iTween.RotateTo(boxCap.gameObject, iTween.Hash(
-				"rotation",new Vector3(capMoveT.eulerAngles.x,capMoveT.eulerAngles.y,capMoveT.eulerAngles.z),
+				"rotation",new Vector3(capMoveT.localEulerAngles.x,capMoveT.localEulerAngles.y,capMoveT.localEulerAngles.z),
 				"time", 0.5f,
-				"islocal", false,
+				"islocal", true,
 				"easetype", iTween.EaseType.linear));
 				}
 	}

@@ -47,7 +47,8 @@ public class Fade : MonoBehaviour {
     public void FadeIn()
     {
         // Left enabled at full alpha after this; the caller must hide it with FadeOut or another
-        // fade.
+        // fade. A pending disable from an earlier fade is stopped so it cannot hide this one.
+        StopAllCoroutines();
         imgOfFade.enabled = true;
         imgOfFade.CrossFadeAlpha(0, 0, true);
         imgOfFade.CrossFadeAlpha(1, 1, true);
@@ -68,6 +69,7 @@ public class Fade : MonoBehaviour {
 
     public void FadeInFadeOut()
     {
+        StopAllCoroutines();
         imgOfFade.enabled = true;
         StartCoroutine(FadeInThenFadeOutAnimE());
     }

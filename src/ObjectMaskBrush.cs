@@ -32,6 +32,7 @@ public class ObjectMaskBrush : MonoBehaviour
         }
         else
         {
+            brushCursor.SetActive(false);
         }
     }
 

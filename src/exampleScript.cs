@@ -8,11 +8,15 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases {
     bool purchaseSuccess =false;
     void Start() {
 
-        // Subscribed once in Start and never removed, so a destroyed instance still stays on the
+        // Subscribed once in Start and removed in OnDestroy, so a destroyed instance leaves the
         // static event's invocation list.
         ConsoliAds.onRewardedVideoAdCompletedEvent +=
                                 new System.Action(onRewardedVideoAdCompleted);
 
+    }
+
+    void OnDestroy() {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
     }
 
     public void purchaseIAppItem(){
