@@ -42,12 +42,12 @@ public class BgScaleToScreenSize : MonoBehaviour {
 		
 		// Widen
 		var X = transform.localScale;
-		X.x = (float)worldScreenWidth / width;
+		X.x = worldScreenWidth / width;
 		transform.localScale = X;
 		
 		// Heighten
 		var Y = transform.localScale;
-		Y.y = (float)worldScreenHeight / height;
+		Y.y = worldScreenHeight / height;
 		transform.localScale = Y;
 	}
 }

@@ -33,7 +33,7 @@ public class Burger_BowlSmallPatty : MonoBehaviour
         if (smalldoughCount < 2 && canInteract)
         {
             hintSmallDough.SetActive(false);
-            GameObject go = Instantiate(smallDough) as GameObject;
+            GameObject go = Instantiate(smallDough);
             go.transform.parent = parent.transform;
             go.transform.localEulerAngles = new Vector3(0, 0, 0);
 

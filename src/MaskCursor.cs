@@ -75,7 +75,7 @@ public class MaskCursor : MonoBehaviour
             {
                 // maskNo indexes maskObject directly and must stay below its length; Mask1 and
                 // Mask2 assume at least three entries.
-                go = Instantiate(maskObject[maskNo]) as GameObject;
+                go = Instantiate(maskObject[maskNo]);
                 go.transform.parent = containerOfMask.transform;
                 go.transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, 0);
                 currentPos = transform.localPosition;

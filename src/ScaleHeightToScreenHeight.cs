@@ -36,7 +36,7 @@ public class ScaleHeightToScreenHeight : MonoBehaviour {
 		
 		// Heighten
 		var Y = transform.localScale;
-		Y.y = (float)worldScreenHeight / height;
+		Y.y = worldScreenHeight / height;
 		transform.localScale = Y;
 		
 		// Widen

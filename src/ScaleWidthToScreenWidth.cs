@@ -37,7 +37,7 @@ public class ScaleWidthToScreenWidth : MonoBehaviour {
 		// Widen
 		var X = transform.localScale;
 		// Example: view width 17.78 and sprite width 8.89 gives scale 2 on both axes.
-		X.x = (float)worldScreenWidth / width;
+		X.x = worldScreenWidth / width;
 		
 		transform.localScale = new Vector3(X.x, X.x, 0);
 	}

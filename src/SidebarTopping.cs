@@ -30,7 +30,7 @@ public class SidebarTopping : MonoBehaviour {
             imgOfThis.enabled = false;
 
             // Every press spawns a new instance; nothing here limits how many are made.
-            GameObject go = Instantiate(itemToInstantiate) as GameObject;
+            GameObject go = Instantiate(itemToInstantiate);
             go.transform.parent = parent.transform;
             go.transform.localScale = Vector3.one;
             // The prefab must carry Burger_ToppingVegies, or this line throws.

@@ -29,7 +29,7 @@ public class SidebarToppingSpecial : MonoBehaviour {
             _manager.TypeCheese();
             imgOfThis.enabled = false;
 
-            GameObject go = Instantiate(itemToInstantiate) as GameObject;
+            GameObject go = Instantiate(itemToInstantiate);
             go.transform.parent = parent.transform;
             go.transform.localScale = Vector3.one;
             // The prefab must carry Burger_ToppingCheeseLettuce, or this line throws.
