@@ -65,8 +65,7 @@ public class BurgerMakingMANAGER : MonoBehaviour
     public Burger_BunTop _burgerBunTop;
     public ParticleSimulate _particleSimulate;
     /// <summary>
-    /// Must equal the value set in Start; BackButton restores yPosTopping from it, so changing one
-    /// without the other shifts toppings after a retry.
+    /// Start and BackButton both set yPosTopping from it, so a retry stacks from the same height.
     /// </summary>
     float backupYposTopping = -0.287f;
     bool isFirstTime = true;
@@ -87,7 +86,7 @@ public class BurgerMakingMANAGER : MonoBehaviour
         exit = FindObjectOfType<Exit>();
         // Starting height for the first topping layer; later layers rise by 0.004 per step from
         // here.
-        yPosTopping = -0.287f;
+        yPosTopping = backupYposTopping;
     }
 
     public void GameStart()
@@ -259,7 +258,7 @@ public class BurgerMakingMANAGER : MonoBehaviour
         _particleSimulate.SimulateStar();
         iTween.MoveTo(bunTopPlate.gameObject, iTween.Hash("position", new Vector3(0.604f, -.3084f, 0.976f), "time", .5f, "islocal", true, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(.5f);
-        iTween.MoveTo(bunMade.gameObject, iTween.Hash("position", new Vector3(1.0883f, -.337f, 0.976f), "time", .5f, "islocal", true, "easetype", iTween.EaseType.linear)); ;
+        iTween.MoveTo(bunMade.gameObject, iTween.Hash("position", new Vector3(1.0883f, -.337f, 0.976f), "time", .5f, "islocal", true, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(.5f);
         bunMade.GetComponent<TweenRotation>().enabled = true;
         bunTopPlate.SetActive(false);
