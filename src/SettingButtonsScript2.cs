@@ -32,8 +32,6 @@ public class SettingButtonsScript2 : MonoBehaviour
 		Debug.Log(musicOnSprite);
 
 		imgMusicBtn = musicBtn.GetComponent<UnityEngine.UI.Image>();
-
-		imgMusicBtn = musicBtn.GetComponent<UnityEngine.UI.Image>();
 		// The sprite follows the saved KEY_SOUND value; an unset key shows music off.
 		imgMusicBtn.sprite = musicOffSprite;
 		if(MyUtils.GetBool(MyConstants.KEY_SOUND))
